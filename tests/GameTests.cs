@@ -67,6 +67,6 @@ public class GameTests
         {
             line = Program.Command("click " + line.Split(' ')[1].IndexOf('9'));
         }
-        Assert.Matches(@"^\S+ [^.]{12} .* \| ", line);
+        Assert.Equal((12, true), (Engine.objects.Count(o => o.transform.parent != null), line.Contains('|')));
     }
 }

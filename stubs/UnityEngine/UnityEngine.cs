@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, not Unity itself: what the scripts and the host call.
-// Engine is the host's side: frames, clicks, prefabs, scenes.
+// Engine is the host's side.
 using System;
 using System.Collections.Generic;
 using System.Linq;

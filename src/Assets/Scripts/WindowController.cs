@@ -61,7 +61,7 @@ public class WindowController : MonoBehaviour
                     if (count > 10)
                     {
                         SetStop();
-                        break;
+                        return;
                     }
                     count++;
                 }
